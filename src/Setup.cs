@@ -133,5 +133,84 @@ namespace Freesat_Channel_and_EPG_Scanner
       // Saved settings load last, after InitializeComponent has created the controls they fill.
       LoadSetting();
     }
+
+    public delegate void AddLog1(string value);
+    public delegate void SetBool1(bool value);
+    public delegate void SetBool2(bool value);
+    public delegate void SetBool3(bool value);
+    public delegate void SetBool4(bool value);
+    public delegate void SetBool5(bool value);
+    public delegate void SetBool6(bool value);
+
+    private Settings Settings;
+    private AddLog1 Log1;
+    private SetBool1 Bool1;
+    private SetBool2 Bool2;
+    private SetBool3 Bool3;
+    private SetBool4 Bool4;
+    private SetBool5 Bool5;
+    private SetBool6 Bool6;
+    private Dictionary<int, Region> regions;
+    private SkyGrabber Grabber;
+
+    private void AddLog(string value)
+    {
+      ListView1.Items.Add(value);
+    }
+
+    private void SetBool(bool value)
+    {
+      Button1.Enabled = value;
+    }
+
+    private void SetBool22(bool value)
+    {
+      CheckBox1.Enabled = value;
+    }
+
+    private void SetBool33(bool value)
+    {
+      CheckBox9.Enabled = value;
+    }
+
+    private void SetBool44(bool value)
+    {
+      CatByte8.Enabled = value;
+    }
+
+    private void SetBool55(bool value)
+    {
+      ListView1.Enabled = value;
+    }
+
+    private void SetBool66(bool value)
+    {
+      Cursor = value ? Cursors.Default : Cursors.WaitCursor;
+    }
+
+    private void LoadSetting()
+    {
+      CheckBox1.Checked = Settings.GetSetting("GrabEPG", "True") == "True";
+      CheckBox9.Checked = Settings.GetSetting("FTAOnly", "False") == "True";
+      CatByte8.Text = Settings.GetSetting("CatByte8", "");
+      Grabber.GrabEPG = CheckBox1.Checked;
+      Grabber.FTAOnly = CheckBox9.Checked;
+    }
+
+    private void CheckBox1_CheckedChanged(object sender, EventArgs e)
+    {
+      Settings.SetSetting("GrabEPG", CheckBox1.Checked.ToString());
+      Grabber.GrabEPG = CheckBox1.Checked;
+    }
+
+    private void CheckBox9_CheckedChanged(object sender, EventArgs e)
+    {
+      Settings.SetSetting("FTAOnly", CheckBox9.Checked.ToString());
+      Grabber.FTAOnly = CheckBox9.Checked;
+    }
+
+    private void Button1_Click(object sender, EventArgs e)
+    {
+    }
   }
 }

@@ -290,4 +290,10 @@ namespace Freesat_Channel_and_EPG_Scanner
             }
         }
     }
+    public class Region
+    {
+    }
+    public class SkyEvent
+    {
+    }
 }

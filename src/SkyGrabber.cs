@@ -1,0 +1,8 @@
+namespace CustomDataGrabber
+{
+    public class SkyGrabber
+    {
+        public bool GrabEPG;
+        public bool FTAOnly;
+    }
+}
