@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Windows.Forms;
 
 using SetupTv;
@@ -211,6 +212,44 @@ namespace Freesat_Channel_and_EPG_Scanner
 
     private void Button1_Click(object sender, EventArgs e)
     {
+      string category8 = CatByte8.Text;
+      Settings.SetSetting("CatByte8", category8);
+      ListView1.Items.Clear();
+      SetBool(false);
+      SetBool22(false);
+      SetBool33(false);
+      SetBool44(false);
+      SetBool55(false);
+      SetBool66(false);
+      new Thread(() => Grab(category8)).Start();
+    }
+
+    // Runs on the grab's own thread, so it reaches the page only through Invoke.
+    private void Grab(string category8)
+    {
+      Grabber.Grab();
+      regions = Grabber.Regions;
+      foreach (Sky_Channel channel in Grabber.Channels.Values)
+      {
+        string line = channel.Channel_Name;
+        foreach (Region region in regions.Values)
+        {
+          if (channel.ContainsLCN(region.BouquetID, region.RegionID))
+          {
+            line += ", " + region.RegionName + " " + channel.GetLCN(region.BouquetID, region.RegionID).ChannelID;
+          }
+        }
+        foreach (int category in channel.GetCategories())
+        {
+          line += " [" + (category == 8 && category8 != "" ? category8 : category.ToString()) + "]";
+        }
+        Invoke(Log1, line);
+      }
+      Invoke(Log1, "Found " + Grabber.Channels.Count + " channels in " + regions.Count + " regions");
+      foreach (Delegate enable in new Delegate[] { Bool1, Bool2, Bool3, Bool4, Bool5, Bool6 })
+      {
+        Invoke(enable, true);
+      }
     }
   }
 }

@@ -85,6 +85,10 @@ namespace Freesat_Channel_and_EPG_Scanner
             }
             return null;
         }
+        public void AddLCN(int BouquetID, int RegionId, int LCN)
+        {
+            _epgChannelNumber[BouquetID.ToString() + "-" + RegionId.ToString()] = new LCNHolder(LCN, RegionId);
+        }
         public bool ContainsLCN(int BouquetID, int RegionId)
         {
             return _epgChannelNumber.ContainsKey(BouquetID.ToString() + "-" + RegionId.ToString());
@@ -292,6 +296,9 @@ namespace Freesat_Channel_and_EPG_Scanner
     }
     public class Region
     {
+        public int BouquetID;
+        public int RegionID;
+        public string RegionName;
     }
     public class SkyEvent
     {

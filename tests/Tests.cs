@@ -1,5 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Windows.Forms;
 using Freesat_Channel_and_EPG_Scanner;
+using SetupTv;
 using Xunit;
 
 public class Tests
@@ -19,5 +23,48 @@ public class Tests
         Assert.False(setup._CheckBox1.Checked);
         Assert.True(setup._CheckBox9.Checked);
         Assert.Equal("Films", setup.CatByte8.Text);
+    }
+
+    private static List<string> Grab(bool ftaOnly, string category8)
+    {
+        Card.CaptureFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "capture.bin");
+        Setup setup = new Setup();
+        setup._CheckBox9.Checked = ftaOnly;
+        setup.CatByte8.Text = category8;
+        Form form = new Form();
+        form.Controls.Add(setup);
+        form.Show();
+        setup.Button1.PerformClick();
+        do
+        {
+            Application.DoEvents();
+        }
+        while (!setup.Button1.Enabled);
+        List<string> lines = new List<string>();
+        foreach (ListViewItem item in setup.ListView1.Items)
+        {
+            lines.Add(item.Text);
+        }
+        form.Close();
+        return lines;
+    }
+
+    [Fact]
+    public void GrabListsChannelsWithRegionalNumbersAndCategories()
+    {
+        List<string> lines = Grab(false, "Films");
+        Assert.Contains("BBC One, London 101, Wales 101 [1] [Films]", lines);
+        Assert.Contains("ITV1, London 103 [1]", lines);
+        Assert.Contains("Movies Plus, London 300, Wales 300 [3] [Films]", lines);
+        Assert.Equal("Found 6 channels in 2 regions", lines[lines.Count - 1]);
+    }
+
+    [Fact]
+    public void FreeToAirOnlyDropsPayChannelsAndEmptyCategory8NameShowsItsNumber()
+    {
+        List<string> lines = Grab(true, "");
+        Assert.Contains("BBC One, London 101, Wales 101 [1] [8]", lines);
+        Assert.DoesNotContain(lines, line => line.StartsWith("Movies Plus"));
+        Assert.Equal("Found 5 channels in 2 regions", lines[lines.Count - 1]);
     }
 }
