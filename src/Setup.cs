@@ -244,6 +244,10 @@ namespace Freesat_Channel_and_EPG_Scanner
           line += " [" + (category == 8 && category8 != "" ? category8 : category.ToString()) + "]";
         }
         Invoke(Log1, line);
+        foreach (SkyEvent skyEvent in channel.Events.Values)
+        {
+          Invoke(Log1, "    " + skyEvent.StartTime.ToString("yyyy-MM-dd HH:mm") + " " + skyEvent.Title);
+        }
       }
       Invoke(Log1, "Found " + Grabber.Channels.Count + " channels in " + regions.Count + " regions");
       foreach (Delegate enable in new Delegate[] { Bool1, Bool2, Bool3, Bool4, Bool5, Bool6 })

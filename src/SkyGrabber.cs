@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
 using Freesat_Channel_and_EPG_Scanner;
 using SetupTv;
@@ -13,6 +15,31 @@ namespace CustomDataGrabber
         public Dictionary<int, SkyBouquet> Bouquets = new Dictionary<int, SkyBouquet>();
         public bool GrabEPG;
         public bool FTAOnly;
+        private HuffmanTreeNode Tree = new HuffmanTreeNode();
+
+        // Builds the Huffman tree from the shipped table's <text>=<bits> lines.
+        public SkyGrabber()
+        {
+            foreach (string line in File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Huffman.txt")))
+            {
+                int equals = line.LastIndexOf('=');
+                HuffmanTreeNode node = Tree;
+                foreach (char bit in line.Substring(equals + 1))
+                {
+                    HuffmanTreeNode next = (bit == '0' ? node.P0 : node.P1) ?? new HuffmanTreeNode { Parent = node };
+                    if (bit == '0')
+                    {
+                        node.P0 = next;
+                    }
+                    else
+                    {
+                        node.P1 = next;
+                    }
+                    node = next;
+                }
+                node.Value = line.Substring(0, equals);
+            }
+        }
 
         public void Grab()
         {
@@ -29,6 +56,10 @@ namespace CustomDataGrabber
                 else if (section[0] == 0x42 || section[0] == 0x46)
                 {
                     ReadSDT(section);
+                }
+                else if (section[0] >= 0x4E && section[0] <= 0x6F && GrabEPG)
+                {
+                    ReadEIT(section);
                 }
             }
             foreach (Sky_Channel channel in new List<Sky_Channel>(Channels.Values))
@@ -123,6 +154,61 @@ namespace CustomDataGrabber
                 }
                 SDTInfos[info.SID] = info;
             }
+        }
+
+        private void ReadEIT(byte[] s)
+        {
+            for (int i = 14; i < s.Length - 4; i += 12 + Length(s, i + 10))
+            {
+                SkyEvent skyEvent = new SkyEvent { EventID = Word(s, i), StartTime = new DateTime(1858, 11, 17, 0, 0, 0, DateTimeKind.Utc).AddDays(Word(s, i + 2)) + Time(s, i + 4), Duration = Time(s, i + 7) };
+                for (int d = i + 12; d < i + 12 + Length(s, i + 10); d += 2 + s[d + 1])
+                {
+                    if (s[d] == 0x4D)
+                    {
+                        skyEvent.Title = Text(s, d + 6, s[d + 5]);
+                        skyEvent.Summary = Text(s, d + 7 + s[d + 5], s[d + 6 + s[d + 5]]);
+                    }
+                }
+                foreach (Sky_Channel channel in ChannelsOf(Word(s, 3)))
+                {
+                    channel.Events[skyEvent.EventID] = skyEvent;
+                }
+            }
+        }
+
+        // Text whose first byte is 0x1F is Huffman-coded from its third byte on; any other is plain.
+        private string Text(byte[] s, int i, int length)
+        {
+            if (length == 0 || s[i] != 0x1F)
+            {
+                return Encoding.ASCII.GetString(s, i, length);
+            }
+            StringBuilder text = new StringBuilder();
+            HuffmanTreeNode node = Tree;
+            for (int bit = 16; bit < length * 8; bit++)
+            {
+                node = ((s[i + bit / 8] >> (7 - bit % 8)) & 1) == 0 ? node.P0 : node.P1;
+                if (node == null || node.Value == "STOP")
+                {
+                    break;
+                }
+                if (node.Value != null)
+                {
+                    text.Append(node.Value);
+                    node = Tree;
+                }
+            }
+            return text.ToString();
+        }
+
+        private static TimeSpan Time(byte[] s, int i)
+        {
+            return new TimeSpan(Bcd(s[i]), Bcd(s[i + 1]), Bcd(s[i + 2]));
+        }
+
+        private static int Bcd(byte b)
+        {
+            return (b >> 4) * 10 + (b & 0x0F);
         }
 
         private List<Sky_Channel> ChannelsOf(int SID)

@@ -302,5 +302,10 @@ namespace Freesat_Channel_and_EPG_Scanner
     }
     public class SkyEvent
     {
+        public int EventID;
+        public DateTime StartTime;
+        public TimeSpan Duration;
+        public string Title;
+        public string Summary;
     }
 }
