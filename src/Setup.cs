@@ -215,12 +215,7 @@ namespace Freesat_Channel_and_EPG_Scanner
       string category8 = CatByte8.Text;
       Settings.SetSetting("CatByte8", category8);
       ListView1.Items.Clear();
-      SetBool(false);
-      SetBool22(false);
-      SetBool33(false);
-      SetBool44(false);
-      SetBool55(false);
-      SetBool66(false);
+      EnableControls(false);
       new Thread(() => Grab(category8)).Start();
     }
 
@@ -250,9 +245,14 @@ namespace Freesat_Channel_and_EPG_Scanner
         }
       }
       Invoke(Log1, "Found " + Grabber.Channels.Count + " channels in " + regions.Count + " regions");
+      EnableControls(true);
+    }
+
+    private void EnableControls(bool value)
+    {
       foreach (Delegate enable in new Delegate[] { Bool1, Bool2, Bool3, Bool4, Bool5, Bool6 })
       {
-        Invoke(enable, true);
+        Invoke(enable, value);
       }
     }
   }
