@@ -273,7 +273,6 @@ namespace Freesat_Channel_and_EPG_Scanner
     
         public bool Clear()
         {
-            if (this.P1 == null) return true;
             this.P1 = null;
             if (this.P0 == null) return true;
             this.P0 = null;
