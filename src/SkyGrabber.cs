@@ -158,6 +158,7 @@ namespace CustomDataGrabber
 
         private void ReadEIT(byte[] s)
         {
+            List<Sky_Channel> channels = ChannelsOf(Word(s, 3));
             for (int i = 14; i < s.Length - 4; i += 12 + Length(s, i + 10))
             {
                 SkyEvent skyEvent = new SkyEvent { EventID = Word(s, i), StartTime = new DateTime(1858, 11, 17, 0, 0, 0, DateTimeKind.Utc).AddDays(Word(s, i + 2)) + Time(s, i + 4), Duration = Time(s, i + 7) };
@@ -169,7 +170,7 @@ namespace CustomDataGrabber
                         skyEvent.Summary = Text(s, d + 7 + s[d + 5], s[d + 6 + s[d + 5]]);
                     }
                 }
-                foreach (Sky_Channel channel in ChannelsOf(Word(s, 3)))
+                foreach (Sky_Channel channel in channels)
                 {
                     channel.Events[skyEvent.EventID] = skyEvent;
                 }
