@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -10,20 +11,20 @@ namespace Freesat_Channel_and_EPG_Scanner
 {
   public partial class Setup : SetupTv.SectionSettings
   {
-		private global::System.Windows.Forms.ColumnHeader columnHeader1
+		private ColumnHeader columnHeader1
 		{
 			get
 			{
 				return this._columnHeader1;
 			}
-			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
 				this._columnHeader1 = value;
 			}
 		}
 
-		internal virtual global::System.Windows.Forms.Button Button1
+		internal virtual Button Button1
 		{
 			get
 			{
@@ -31,13 +32,13 @@ namespace Freesat_Channel_and_EPG_Scanner
 			}
 			// Synchronized locks the instance, so concurrent sets cannot interleave the unhook and
 			// rehook steps.
-			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
 				// A new delegate instance is built on every set; removal still works because
 				// delegates compare equal by target and method, so the old control loses exactly
 				// this handler before the new one gets it.
-				global::System.EventHandler value2 = new global::System.EventHandler(this.Button1_Click);
+				EventHandler value2 = new EventHandler(this.Button1_Click);
 				bool flag = this._Button1 != null;
 				if (flag)
 				{
@@ -53,16 +54,16 @@ namespace Freesat_Channel_and_EPG_Scanner
 			}
 		}
 
-		private global::System.Windows.Forms.CheckBox CheckBox9
+		private CheckBox CheckBox9
 		{
 			get
 			{
 				return this._CheckBox9;
 			}
-			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				global::System.EventHandler value2 = new global::System.EventHandler(this.CheckBox9_CheckedChanged);
+				EventHandler value2 = new EventHandler(this.CheckBox9_CheckedChanged);
 				bool flag = this._CheckBox9 != null;
 				if (flag)
 				{
@@ -77,16 +78,16 @@ namespace Freesat_Channel_and_EPG_Scanner
 			}
 		}
 
-		private global::System.Windows.Forms.CheckBox CheckBox1
+		private CheckBox CheckBox1
 		{
 			get
 			{
 				return this._CheckBox1;
 			}
-			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				global::System.EventHandler value2 = new global::System.EventHandler(this.CheckBox1_CheckedChanged);
+				EventHandler value2 = new EventHandler(this.CheckBox1_CheckedChanged);
 				bool flag = this._CheckBox1 != null;
 				if (flag)
 				{
@@ -101,13 +102,13 @@ namespace Freesat_Channel_and_EPG_Scanner
 			}
 		}
 
-		internal virtual global::System.Windows.Forms.TextBox CatByte8
+		internal virtual TextBox CatByte8
 		{
 			get
 			{
 				return this._CatByte8;
 			}
-			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
 				this._CatByte8 = value;
