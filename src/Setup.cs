@@ -39,15 +39,13 @@ namespace Freesat_Channel_and_EPG_Scanner
 				// delegates compare equal by target and method, so the old control loses exactly
 				// this handler before the new one gets it.
 				EventHandler value2 = new EventHandler(this.Button1_Click);
-				bool flag = this._Button1 != null;
-				if (flag)
+				if (this._Button1 != null)
 				{
 					this._Button1.Click -= value2;
 				}
 				// Assigning null leaves the handler detached and attaches nothing.
 				this._Button1 = value;
-				flag = (this._Button1 != null);
-				if (flag)
+				if (this._Button1 != null)
 				{
 					this._Button1.Click += value2;
 				}
@@ -64,14 +62,12 @@ namespace Freesat_Channel_and_EPG_Scanner
 			set
 			{
 				EventHandler value2 = new EventHandler(this.CheckBox9_CheckedChanged);
-				bool flag = this._CheckBox9 != null;
-				if (flag)
+				if (this._CheckBox9 != null)
 				{
 					this._CheckBox9.CheckedChanged -= value2;
 				}
 				this._CheckBox9 = value;
-				flag = (this._CheckBox9 != null);
-				if (flag)
+				if (this._CheckBox9 != null)
 				{
 					this._CheckBox9.CheckedChanged += value2;
 				}
@@ -88,14 +84,12 @@ namespace Freesat_Channel_and_EPG_Scanner
 			set
 			{
 				EventHandler value2 = new EventHandler(this.CheckBox1_CheckedChanged);
-				bool flag = this._CheckBox1 != null;
-				if (flag)
+				if (this._CheckBox1 != null)
 				{
 					this._CheckBox1.CheckedChanged -= value2;
 				}
 				this._CheckBox1 = value;
-				flag = (this._CheckBox1 != null);
-				if (flag)
+				if (this._CheckBox1 != null)
 				{
 					this._CheckBox1.CheckedChanged += value2;
 				}
