@@ -38,16 +38,16 @@ namespace Freesat_Channel_and_EPG_Scanner
 				// A new delegate instance is built on every set; removal still works because
 				// delegates compare equal by target and method, so the old control loses exactly
 				// this handler before the new one gets it.
-				EventHandler value2 = new EventHandler(this.Button1_Click);
+				EventHandler handler = new EventHandler(this.Button1_Click);
 				if (this._Button1 != null)
 				{
-					this._Button1.Click -= value2;
+					this._Button1.Click -= handler;
 				}
 				// Assigning null leaves the handler detached and attaches nothing.
 				this._Button1 = value;
 				if (this._Button1 != null)
 				{
-					this._Button1.Click += value2;
+					this._Button1.Click += handler;
 				}
 			}
 		}
@@ -61,15 +61,15 @@ namespace Freesat_Channel_and_EPG_Scanner
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = new EventHandler(this.CheckBox9_CheckedChanged);
+				EventHandler handler = new EventHandler(this.CheckBox9_CheckedChanged);
 				if (this._CheckBox9 != null)
 				{
-					this._CheckBox9.CheckedChanged -= value2;
+					this._CheckBox9.CheckedChanged -= handler;
 				}
 				this._CheckBox9 = value;
 				if (this._CheckBox9 != null)
 				{
-					this._CheckBox9.CheckedChanged += value2;
+					this._CheckBox9.CheckedChanged += handler;
 				}
 			}
 		}
@@ -83,15 +83,15 @@ namespace Freesat_Channel_and_EPG_Scanner
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = new EventHandler(this.CheckBox1_CheckedChanged);
+				EventHandler handler = new EventHandler(this.CheckBox1_CheckedChanged);
 				if (this._CheckBox1 != null)
 				{
-					this._CheckBox1.CheckedChanged -= value2;
+					this._CheckBox1.CheckedChanged -= handler;
 				}
 				this._CheckBox1 = value;
 				if (this._CheckBox1 != null)
 				{
-					this._CheckBox1.CheckedChanged += value2;
+					this._CheckBox1.CheckedChanged += handler;
 				}
 			}
 		}
