@@ -116,12 +116,12 @@ namespace Freesat_Channel_and_EPG_Scanner
       // The callbacks are created before InitializeComponent so they are already set before the
       // controls are built.
       Log1 = new AddLog1(AddLog);
-      Bool1 = new SetBool1(SetBool);
-      Bool2 = new SetBool2(SetBool22);
-      Bool3 = new SetBool3(SetBool33);
-      Bool4 = new SetBool4(SetBool44);
-      Bool5 = new SetBool5(SetBool55);
-      Bool6 = new SetBool6(SetBool66);
+      Bool1 = new SetBool1(EnableButton1);
+      Bool2 = new SetBool2(EnableCheckBox1);
+      Bool3 = new SetBool3(EnableCheckBox9);
+      Bool4 = new SetBool4(EnableCatByte8);
+      Bool5 = new SetBool5(EnableListView1);
+      Bool6 = new SetBool6(SetDefaultCursor);
       regions = new Dictionary<int, Region>();
       // The grabber is created before LoadSetting, so loaded values can be applied to it.
       Grabber = new SkyGrabber();
@@ -154,32 +154,32 @@ namespace Freesat_Channel_and_EPG_Scanner
       ListView1.Items.Add(value);
     }
 
-    private void SetBool(bool value)
+    private void EnableButton1(bool value)
     {
       Button1.Enabled = value;
     }
 
-    private void SetBool22(bool value)
+    private void EnableCheckBox1(bool value)
     {
       CheckBox1.Enabled = value;
     }
 
-    private void SetBool33(bool value)
+    private void EnableCheckBox9(bool value)
     {
       CheckBox9.Enabled = value;
     }
 
-    private void SetBool44(bool value)
+    private void EnableCatByte8(bool value)
     {
       CatByte8.Enabled = value;
     }
 
-    private void SetBool55(bool value)
+    private void EnableListView1(bool value)
     {
       ListView1.Enabled = value;
     }
 
-    private void SetBool66(bool value)
+    private void SetDefaultCursor(bool value)
     {
       Cursor = value ? Cursors.Default : Cursors.WaitCursor;
     }
