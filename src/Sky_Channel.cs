@@ -6,11 +6,11 @@ namespace Freesat_Channel_and_EPG_Scanner
 {
     public class LCNHolder
     {
-        private int _BID = 0;//BouquetID
+        private int _ChannelID = 0;
         private int _RID = 0;//RegionId
         public LCNHolder(int ChannelID, int RID)
         {
-            _BID = ChannelID;
+            _ChannelID = ChannelID;
             _RID = RID;
             
         }
@@ -28,11 +28,11 @@ namespace Freesat_Channel_and_EPG_Scanner
         {
             get
             {
-                return _BID;
+                return _ChannelID;
             }
             set
             {
-                _BID = value;
+                _ChannelID = value;
             }
         }
 
